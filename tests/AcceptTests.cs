@@ -27,14 +27,6 @@ namespace SLA_LicenseAgreement.Tests
             Registry.LocalMachine.DeleteSubKeyTree(Resources.regPath, false);
         }
 
-        private static object storedValue()
-        {
-            using (RegistryKey key = Registry.LocalMachine.OpenSubKey(Resources.regPath))
-            {
-                return key.GetValue(Resources.registerKey);
-            }
-        }
-
         [Fact]
         public void FirstRunCreatesVendorKeyAndIsPending()
         {
@@ -53,7 +45,10 @@ namespace SLA_LicenseAgreement.Tests
             acpt.runOnceCheck();
             acpt.acceptLicense();
             Assert.False(acpt.runOnceCheck());
-            Assert.Equal(1, storedValue());
+            using (RegistryKey key = Registry.LocalMachine.OpenSubKey(Resources.regPath))
+            {
+                Assert.Equal(1, key.GetValue(Resources.registerKey));
+            }
             DateTime.Parse(File.ReadAllText(acceptedFile));
         }
 
