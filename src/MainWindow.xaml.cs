@@ -21,8 +21,8 @@ namespace SLA_LicenseAgreement
         private bool isAdmin;
 
         /// <summary>
-        /// When checkUser returns false, an elevated copy has been started and this instance is
-        /// shutting down, so nothing is loaded.
+        /// When checkUser returns false, an elevated copy has been started (or the user cancelled
+        /// the elevation prompt) and this instance is shutting down, so nothing is loaded.
         /// </summary>
         public MainWindow()
         {
@@ -41,12 +41,18 @@ namespace SLA_LicenseAgreement
         private bool checkUser()
         {
             // HKLM and Program Files writes need elevation, so a non-admin instance relaunches
-            // itself with the "runas" verb and exits.
+            // itself with the "runas" verb and exits. Cancelling the prompt throws, and it exits too.
             if(!IsAdministrator())
             {
                 ProcessStartInfo proc = new ProcessStartInfo(Process.GetCurrentProcess().MainModule.FileName);
                 proc.Verb = "runas";
-                Process.Start(proc);
+                try
+                {
+                    Process.Start(proc);
+                }
+                catch(System.ComponentModel.Win32Exception)
+                {
+                }
                 System.Windows.Application.Current.Shutdown();
                 return false;
             }
