@@ -97,7 +97,7 @@ namespace SLA_LicenseAgreement {
             FileStream file = null;
             if(File.Exists(path))
             {
-                file = File.OpenWrite(path);
+                file = File.Open(path, FileMode.Truncate);
             }
             else
             {

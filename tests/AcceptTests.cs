@@ -50,6 +50,11 @@ namespace SLA_LicenseAgreement.Tests
                 Assert.Equal(1, key.GetValue(Resources.registerKey));
             }
             DateTime.Parse(File.ReadAllText(acceptedFile));
+
+            // Accepting again over a longer earlier date leaves only the new one.
+            File.WriteAllText(acceptedFile, "Monday, December 14, 2026 11:59:59 PM");
+            acpt.acceptLicense();
+            DateTime.Parse(File.ReadAllText(acceptedFile));
         }
 
         [Fact]
