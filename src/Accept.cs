@@ -56,7 +56,7 @@ namespace SLA_LicenseAgreement {
                     return false;
                 }
                 int val = 0;
-                status = m_key.GetValue(Resources.registerKey) == null ? true : false;
+                status = m_key.GetValue(Resources.registerKey) == null;
                 if (status == false)
                 {
                     // The cast expects a DWORD. Any other value type throws, and the catch below
@@ -92,8 +92,7 @@ namespace SLA_LicenseAgreement {
         private int createFile()
         {
             // The timestamp uses the current culture's default format.
-            var now = DateTime.Now;
-            String date = now.ToString();
+            String date = DateTime.Now.ToString();
             FileStream file = null;
             if(File.Exists(path))
             {
